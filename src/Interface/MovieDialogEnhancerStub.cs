@@ -1,0 +1,54 @@
+using System;
+using LanroNo.Interface;
+using LanroNo.Controls;
+using LanroNo.RESX;
+
+namespace LanroNo.Interface
+{
+    /// <summary>
+    /// State is kept only in this field, so each new instance starts disabled.
+    /// </summary>
+    public class MovieDialogEnhancerStub : IMovieDialogEnhancer, IDisposable
+    {
+        private bool isEanbled;
+        private static MovieDialogEnhancerStub instance;
+
+        static MovieDialogEnhancerStub()
+        { }
+
+        private MovieDialogEnhancerStub() { }
+
+        public static MovieDialogEnhancerStub Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    instance = new MovieDialogEnhancerStub();
+                }
+                return instance;
+            }
+        }
+
+        /// <summary>
+        /// Resets the flag and drops the shared instance. The next Instance access returns a fresh,
+        /// disabled object.
+        /// </summary>
+        public void Dispose()
+        {
+            isEanbled = false;
+            instance = null;
+        }
+
+        public bool IsEnabled()
+        {
+            return isEanbled;
+        }
+
+        public void SetEnabled(bool enabled)
+        {
+            isEanbled = enabled;
+
+        }
+    }
+}
