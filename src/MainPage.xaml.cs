@@ -219,6 +219,7 @@ namespace LanroNo
 
 
             InitializeMembers();
+            InitAudioSettingRelated();
             CheckEqualizerAvailability();
             SetSubtitle();
 
