@@ -11,33 +11,29 @@ namespace LanroNo.Tests
     /// <summary>Starts the app through the host, as the phone does, and sends the user's commands.</summary>
     internal static class Phone
     {
-        /// <summary>What the host printed: the start screen, then each command's output.</summary>
-        public static string Session(string options, params string[] commands)
+        /// <summary>What the host printed: [0] the start screen, [i] what command i printed.</summary>
+        public static string[] Session(string options, params string[] commands)
         {
             TextWriter console = Console.Out;
             var screen = new StringWriter();
+            var printed = new string[commands.Length + 1];
             Console.SetOut(screen);
             try
             {
                 Host host = Host.Start(options.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
-                foreach (string command in commands)
+                printed[0] = screen.ToString();
+                for (int i = 0; i < commands.Length; i++)
                 {
-                    screen.WriteLine("> " + command);
-                    host.Run(command);
+                    int start = screen.GetStringBuilder().Length;
+                    host.Run(commands[i]);
+                    printed[i + 1] = screen.ToString().Substring(start);
                 }
             }
             finally
             {
                 Console.SetOut(console);
             }
-            return screen.ToString();
-        }
-
-        /// <summary>The text after the last "> command" line.</summary>
-        public static string Last(string session)
-        {
-            int at = session.LastIndexOf("\n> ", StringComparison.Ordinal);
-            return at < 0 ? session : session.Substring(session.IndexOf('\n', at + 1) + 1);
+            return printed;
         }
     }
 }

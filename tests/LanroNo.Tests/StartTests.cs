@@ -7,7 +7,7 @@ namespace LanroNo.Tests
         [Fact]
         public void StartShowsEqualizerAndTheDevicesSwitches()
         {
-            string screen = Phone.Session("");
+            string screen = Phone.Session("")[0];
 
             Assert.Contains("[EqualizerPivotItem] (selected)", screen);
             Assert.Contains("[DolbyHeadphonePivotItem]", screen);
