@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using PhoneHost;
 using Xunit;
 
@@ -11,29 +12,34 @@ namespace LanroNo.Tests
     /// <summary>Starts the app through the host, as the phone does, and sends the user's commands.</summary>
     internal static class Phone
     {
+        public static Host Host { get; private set; }
+
         /// <summary>What the host printed: [0] the start screen, [i] what command i printed.</summary>
         public static string[] Session(string options, params string[] commands)
         {
+            string start = Printed(() => Host = Host.Start(options.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)));
+            return new[] { start }.Concat(commands.Select(Run)).ToArray();
+        }
+
+        public static string Run(string command)
+        {
+            return Printed(() => Host.Run(command));
+        }
+
+        public static string Printed(Action action)
+        {
             TextWriter console = Console.Out;
-            var screen = new StringWriter();
-            var printed = new string[commands.Length + 1];
-            Console.SetOut(screen);
+            var printed = new StringWriter();
+            Console.SetOut(printed);
             try
             {
-                Host host = Host.Start(options.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
-                printed[0] = screen.ToString();
-                for (int i = 0; i < commands.Length; i++)
-                {
-                    int start = screen.GetStringBuilder().Length;
-                    host.Run(commands[i]);
-                    printed[i + 1] = screen.ToString().Substring(start);
-                }
+                action();
             }
             finally
             {
                 Console.SetOut(console);
             }
-            return printed;
+            return printed.ToString();
         }
     }
 }
