@@ -31,8 +31,17 @@ namespace PhoneHost
         {
             Host host = Start(args);
             string line;
-            while ((line = Console.ReadLine()) != null && host.Run(line))
+            bool open = true;
+            while (open && (line = Console.ReadLine()) != null)
             {
+                try
+                {
+                    open = host.Run(line);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("error: " + e.Message);
+                }
             }
             return 0;
         }
@@ -132,8 +141,10 @@ namespace PhoneHost
                 case "output":
                     if (emulator)
                         Console.WriteLine("refused: the emulator has no audio device; tap cycles the app's simulated output");
-                    else
+                    else if (Enum.IsDefined(typeof(AudioOutput), int.Parse(words[1])))
                         AudioDevice.SetActiveOutput((AudioOutput)int.Parse(words[1]));
+                    else
+                        throw new ArgumentException("there is no output " + words[1]);
                     break;
                 case "away":
                     Page.NavigatingFrom();

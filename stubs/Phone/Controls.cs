@@ -1,6 +1,5 @@
 // Stand-in for Silverlight's System.Windows.Controls: the controls the app's pages are built from.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -8,16 +7,7 @@ using System.Windows.Media;
 
 namespace System.Windows.Controls
 {
-    public class SelectionChangedEventArgs : RoutedEventArgs
-    {
-        public SelectionChangedEventArgs(IList removedItems, IList addedItems)
-        {
-            RemovedItems = removedItems;
-            AddedItems = addedItems;
-        }
-        public IList RemovedItems { get; private set; }
-        public IList AddedItems { get; private set; }
-    }
+    public class SelectionChangedEventArgs : RoutedEventArgs { }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 

@@ -40,11 +40,10 @@ namespace Microsoft.Phone.Controls
             get { return Math.Min(selectedIndex, Items.Count - 1); }
             set
             {
-                object removed = SelectedItem;
                 if (value == SelectedIndex) return;
                 selectedIndex = value;
                 if (SelectionChanged != null)
-                    SelectionChanged(this, new SelectionChangedEventArgs(new[] { removed }, new[] { SelectedItem }));
+                    SelectionChanged(this, new SelectionChangedEventArgs());
             }
         }
 
@@ -90,10 +89,9 @@ namespace Microsoft.Phone.Controls
             set
             {
                 if (value == selectedIndex) return;
-                object removed = SelectedItem;
                 selectedIndex = value;
                 if (SelectionChanged != null)
-                    SelectionChanged(this, new SelectionChangedEventArgs(new[] { removed }, new[] { SelectedItem }));
+                    SelectionChanged(this, new SelectionChangedEventArgs());
             }
         }
 
