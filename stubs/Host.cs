@@ -126,7 +126,7 @@ namespace PhoneHost
                     pivot.RaiseTap();
                     break;
                 case "pick":
-                    Pick((ListPicker)Find(words[1]), int.Parse(words[2]));
+                    Pick(words[1], int.Parse(words[2]));
                     break;
                 case "toggle":
                     Toggle(words[1]);
@@ -136,7 +136,11 @@ namespace PhoneHost
                 case "up":
                 case "leave":
                     Point at = words.Length > 2 ? new Point(Number(words[1]), Number(words[2])) : new Point();
-                    Descendants(Page).OfType<Canvas>().First().RaiseTouch(words[0], at);
+                    Canvas canvas = Descendants(Page).OfType<Canvas>().First();
+                    if (IsCovered(canvas))
+                        Console.WriteLine("refused: " + canvas.Name + " is covered");
+                    else
+                        canvas.RaiseTouch(words[0], at);
                     break;
                 case "output":
                     if (emulator)
@@ -185,10 +189,19 @@ namespace PhoneHost
 
         /// <summary>
         /// A picker of more than five items opens its own full-mode page: the phone navigates
-        /// away from the page, the pick is made there, and the phone navigates back.
+        /// away from the page, the pick is made there, and the phone navigates back. A picker
+        /// that can't be touched, or an item it doesn't offer, is refused.
         /// </summary>
-        private void Pick(ListPicker picker, int index)
+        private void Pick(string name, int index)
         {
+            var picker = (ListPicker)Find(name);
+            string refusal = !IsShown(picker) ? " is hidden" : !picker.IsEnabled ? " is disabled" : IsCovered(picker) ? " is covered"
+                : index < 0 || index >= picker.Items.Count ? " has no item " + index : null;
+            if (refusal != null)
+            {
+                Console.WriteLine("refused: " + name + refusal);
+                return;
+            }
             bool fullMode = picker.Items.Count > ListPicker.ItemCountThreshold;
             if (fullMode) Page.NavigatingFrom();
             picker.SelectedIndex = index;
@@ -212,6 +225,15 @@ namespace PhoneHost
             for (FrameworkElement e = element; e != null; e = e.Parent)
                 if (e.Visibility == Visibility.Collapsed) return false;
             return true;
+        }
+
+        /// <summary>Covered: a shown Rectangle comes after the element, or one of its ancestors, in the same Grid.</summary>
+        private static bool IsCovered(FrameworkElement element)
+        {
+            for (FrameworkElement e = element; e.Parent != null; e = e.Parent)
+                if (e.Parent is Grid && e.Parent.LogicalChildren.SkipWhile(c => c != e).Skip(1).OfType<Rectangle>().Any(IsShown))
+                    return true;
+            return false;
         }
 
         private static IEnumerable<FrameworkElement> Descendants(FrameworkElement root)
