@@ -195,8 +195,7 @@ namespace PhoneHost
         private void Pick(string name, int index)
         {
             var picker = (ListPicker)Find(name);
-            string refusal = !IsShown(picker) ? " is hidden" : !picker.IsEnabled ? " is disabled" : IsCovered(picker) ? " is covered"
-                : index < 0 || index >= picker.Items.Count ? " has no item " + index : null;
+            string refusal = Refusal(picker) ?? (index < 0 || index >= picker.Items.Count ? " has no item " + index : null);
             if (refusal != null)
             {
                 Console.WriteLine("refused: " + name + refusal);
@@ -212,12 +211,17 @@ namespace PhoneHost
         {
             FrameworkElement control = Find(name);
             ToggleSwitch toggle = control as ToggleSwitch ?? Descendants(control).OfType<ToggleSwitch>().First();
-            if (!IsShown(toggle))
-                Console.WriteLine("refused: " + name + " is hidden");
-            else if (!toggle.IsEnabled)
-                Console.WriteLine("refused: " + name + " is disabled");
+            string refusal = Refusal(toggle);
+            if (refusal != null)
+                Console.WriteLine("refused: " + name + refusal);
             else
                 toggle.IsChecked = toggle.IsChecked != true;
+        }
+
+        /// <summary>Why the user can't touch the control, or null when they can.</summary>
+        private static string Refusal(Control control)
+        {
+            return !IsShown(control) ? " is hidden" : !control.IsEnabled ? " is disabled" : IsCovered(control) ? " is covered" : null;
         }
 
         private static bool IsShown(FrameworkElement element)
