@@ -74,7 +74,7 @@ namespace LanroNo
             else
             {
                 EQItem tempItem = new EQItem();
-                tempItem = LocalSettings.GetValue(LocalSettings.GetDeviceInString((int)output));
+                tempItem = LocalSettings.GetValue(LocalSettings.GetDeviceInString((int)output)) ?? tempItem;
                 if(tempItem.customizedBands != null )
                 {
                     toBeStoredItem.customizedBands = tempItem.customizedBands;
@@ -96,7 +96,7 @@ namespace LanroNo
 
         private void UpdateStoredEnhancements(ref EQItem aItem, AudioOutput output)
         {
-            EQItem tempItem = LocalSettings.GetValue(LocalSettings.GetDeviceInString((int)output));
+            EQItem tempItem = LocalSettings.GetValue(LocalSettings.GetDeviceInString((int)output)) ?? new EQItem();
             aItem.LastENHAudioLeveling = tempItem.LastENHAudioLeveling;
             aItem.LastENHDialog = tempItem.LastENHDialog;
             aItem.LastENHApolloDolby = tempItem.LastENHApolloDolby;
@@ -373,7 +373,7 @@ namespace LanroNo
                     return;
                 }
                 EQItem tempItem = new EQItem();
-                tempItem = GetStoredDeviceEQ(LocalSettings.GetDeviceInString((int)_output));
+                tempItem = GetStoredDeviceEQ(LocalSettings.GetDeviceInString((int)_output)) ?? tempItem;
 
                 // Only LastIndex changes here. Stored bands and enhancement values for the output
                 // stay as they were.

@@ -161,7 +161,8 @@ namespace LanroNo.Controls
                 return;
 
             AudioFxSettings.AudioOutput output = settings.ActiveAudioOutput;
-            EQItem storageKey = GetKeyStorage(output);
+            // An output with no saved settings reads as a fresh item, with every switch off.
+            EQItem storageKey = GetKeyStorage(output) ?? new EQItem();
 
             // The four known types make the panel visible; the registry fallback does not, so such
             // a control stays collapsed.
@@ -250,8 +251,8 @@ namespace LanroNo.Controls
             AudioFxSettings.AudioOutput output = settings.ActiveAudioOutput;
             // Used only when the feature is unavailable, so the disabled switch still shows the
             // most recent choice.
-            EQItem lastEnhancements = LocalSettings.GetLastConnectedDevice();
-            EQItem storageKey = GetKeyStorage(output);
+            EQItem lastEnhancements = LocalSettings.GetLastConnectedDevice() ?? new EQItem();
+            EQItem storageKey = GetKeyStorage(output) ?? new EQItem();
 
             AudioFxSettings.HeadphoneVirtualizerMode mode;
             switch (aType)

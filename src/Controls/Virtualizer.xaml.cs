@@ -82,8 +82,8 @@ namespace LanroNo.Controls
             // applies it to the device. Otherwise it shows the last connected device's mode
             // without applying it. Nothing happens when the virtualizer is unsupported.
             AudioFxSettings.AudioOutput outout = Settings.ActiveAudioOutput;
-            EQItem item = GetKeyStorage(outout);
-            EQItem lastItem = LocalSettings.GetLastConnectedDevice();
+            EQItem item = GetKeyStorage(outout) ?? new EQItem();
+            EQItem lastItem = LocalSettings.GetLastConnectedDevice() ?? new EQItem();
             // check if Virtualizer is supported
             AudioFxSettings.HeadphoneVirtualizerMode ed;
             if (Settings.IsVirtualizerSupported())
@@ -156,7 +156,7 @@ namespace LanroNo.Controls
                     return;
                 }
 
-                EQItem item = GetKeyStorage(output);
+                EQItem item = GetKeyStorage(output) ?? new EQItem();
                 AudioSettingsDebugger.Log("selected index: " + VSOptions.SelectedIndex.ToString());
                 AudioSettingsDebugger.Log("selected index: " + (string)VSOptions.SelectedItem);
 

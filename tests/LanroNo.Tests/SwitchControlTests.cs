@@ -1,4 +1,6 @@
+using AudioFxSettings;
 using LanroNo.Controls;
+using LanroNo.utils;
 using Xunit;
 
 namespace LanroNo.Tests
@@ -31,6 +33,20 @@ namespace LanroNo.Tests
             Assert.False(leveling.HasChanged());
             Phone.Run("toggle AudioLeveling");
             Assert.True(leveling.HasChanged());
+        }
+
+        [Fact]
+        public void LogoSwitchOnAnOutputWithNoSavedSettingsShowsOffAndLeavingStoresThem()
+        {
+            Phone.Session("", "toggle AudioLeveling", "away");
+            LocalSettings.DeleteKey(LocalSettings.KEYSPEAKER);
+
+            string screen = Phone.Run("return") + Phone.Run("show");
+            Assert.Contains("AudioLeveling.UserSwitch: Off [off]\n", screen);
+            Assert.Contains("leveler off;", screen);
+
+            Phone.Run("away");
+            Assert.True(LocalSettings.IsCurrentConnectedDeviceStored(AudioOutput.Ihf));
         }
     }
 }
