@@ -49,7 +49,7 @@ namespace LanroNo
         set {
             // Notifies only on an actual change.
             if (flowDirection!=value){ flowDirection=value;
-            OnPropertyChanged("FLOWER"); }
+            OnPropertyChanged("FlowDirection"); }
         } }
     }
 }

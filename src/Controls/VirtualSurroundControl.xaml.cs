@@ -9,7 +9,7 @@ namespace LanroNo.Controls
 {
     public partial class VirtualSurroundControl : UserControl
     {
-        public string HeaderText { get { return headerText; } set { headerText = value; } }
+        public string HeaderText { get { return headerText; } set { headerText = value; this.Header.Text = value; } }
         private string headerText = string.Empty;
 
         private AudioSettings Settings { get; set; }
@@ -22,7 +22,7 @@ namespace LanroNo.Controls
             InitializeComponent();
             
             // This runs before any caller can set HeaderText, so the header shows the default
-            // empty string.
+            // empty string until HeaderText is set.
             this.Header.Text = HeaderText;
 
             Settings = App.AudioSettings;
