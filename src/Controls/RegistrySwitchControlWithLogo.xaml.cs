@@ -328,7 +328,7 @@ namespace LanroNo.Controls
             }
 
             // Setting IsChecked here raises Checked or Unchecked, which writes the same value back
-            // to settings and storage.
+            // to settings and storage; a disabled switch saves nothing.
             UserSwitch.IsEnabled = isAvailable;
             UserSwitch.IsChecked = isEnabled;
         }
@@ -340,7 +340,7 @@ namespace LanroNo.Controls
         private void OnSwitchToggleUnchecked(object sender, RoutedEventArgs e)
         {
             AudioFxSettings.AudioOutput output = settings.ActiveAudioOutput;
-            EQItem storageKey = GetKeyStorage(output);
+            EQItem storageKey = UserSwitch.IsEnabled ? GetKeyStorage(output) : null;
 
             UserSwitch.Content = SwitchedOffLabel;
 
@@ -348,8 +348,9 @@ namespace LanroNo.Controls
             {
                 case SwitchType.TypeDolbyVirtualization:
                     settings.VirtualizationEnabled(false);
-                    // Without stored settings for this output the effect is still switched off but
-                    // nothing is saved.
+                    // Without stored settings for this output, or while the switch is disabled and
+                    // shows another device's choice, the effect is still switched off but nothing
+                    // is saved.
                     if (storageKey != null)
                         storageKey.LastENHApolloDolby = false;
                     break;
@@ -391,7 +392,7 @@ namespace LanroNo.Controls
         private void OnSwitchToggleChecked(object sender, RoutedEventArgs e)
         {
             AudioFxSettings.AudioOutput output = settings.ActiveAudioOutput;
-            EQItem storageKey = GetKeyStorage(output);
+            EQItem storageKey = UserSwitch.IsEnabled ? GetKeyStorage(output) : null;
 
             UserSwitch.Content = SwitchedOnLabel;
 
