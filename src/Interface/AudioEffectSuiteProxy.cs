@@ -38,8 +38,8 @@ namespace LanroNo.Interface
             instance = new AudioEffectSuiteProxy(audioSuite);
         }
         /// <summary>
-        /// Disposes the suite and clears the shared instance, after which every getter returns
-        /// null.
+        /// Disposes the suite, after which every getter returns null, and clears the shared
+        /// instance when it is this proxy.
         /// </summary>
         public void Dispose()
         {
@@ -48,7 +48,7 @@ namespace LanroNo.Interface
                 ae.Dispose();
                 ae = null;
             }
-            if (instance != null)
+            if (instance == this)
                 instance = null;
         }
 

@@ -180,7 +180,8 @@ namespace LanroNo.utils
 
         /// <summary>
         /// Probes every output enum value by ordinal from 0 up to the name count. This assumes the
-        /// enum values run 0..n-1 with no gaps, and a value is recorded when its suite is non-null.
+        /// enum values run 0..n-1 with no gaps, and a value is recorded when its suite is non-null;
+        /// the probe suite is disposed at once.
         /// </summary>
         internal void UpdateSupprotedDeviceList()
         {
@@ -189,9 +190,11 @@ namespace LanroNo.utils
             int deviceCounts = Enum.GetNames(typeof(AudioFxSettings.AudioOutput)).Length;
             for (int i = 0; i < deviceCounts; i++)
 			{
-                if (_fxSettings.GetSuite((AudioFxSettings.AudioOutput)i) != null)
+                IAudioEffectSuite suite = _fxSettings.GetSuite((AudioFxSettings.AudioOutput)i);
+                if (suite != null)
 	            {
 		            supportedDevices.Add(i);
+		            suite.Dispose();
 	            }
 			}
             AudioSettingsDebugger.Log("There are " + supportedDevices.Count.ToString() + " devices.");
@@ -379,39 +382,48 @@ namespace LanroNo.utils
         /// </summary>
         public AudioFxSettings.HeadphoneVirtualizerMode GetMode()
         {
-            if (virtualizer != null)
+            lock (_fxLock)
             {
-                modeInit = virtualizer.GetMode();
+                if (virtualizer != null)
+                {
+                    modeInit = virtualizer.GetMode();
+                }
+                else
+                {
+                    AudioSettingsDebugger.Log("virtualizer is null");
+                }
+                return modeInit;
             }
-            else
-            {
-                AudioSettingsDebugger.Log("virtualizer is null");
-            }
-            return modeInit;
         }
 
         public bool IsAutomaticModeSupported()
         {
-            if (virtualizer != null)
+            lock (_fxLock)
             {
-                return virtualizer.IsAutomaticModeSupported();
+                if (virtualizer != null)
+                {
+                    return virtualizer.IsAutomaticModeSupported();
+                }
+                else
+                {
+                    AudioSettingsDebugger.Log("virtualizer is null");
+                }
+                return isAutomaticSupportedInit;
             }
-            else
-            {
-                AudioSettingsDebugger.Log("virtualizer is null");
-            }
-            return isAutomaticSupportedInit;
         }
 
         public void SetMode(AudioFxSettings.HeadphoneVirtualizerMode mode)
         {
-            if (virtualizer != null)
+            lock (_fxLock)
             {
-                virtualizer.SetMode(mode);
-            }
-            else
-            {
-                AudioSettingsDebugger.Log("virtualizer is null");
+                if (virtualizer != null)
+                {
+                    virtualizer.SetMode(mode);
+                }
+                else
+                {
+                    AudioSettingsDebugger.Log("virtualizer is null");
+                }
             }
         }
 
@@ -872,7 +884,8 @@ namespace LanroNo.utils
         /// </summary>
         public void Dispose()
         {
-            _fxSettings.OutputChanged -= _fxSettings_OutputChanged;
+            if (_fxSettings != null)
+                _fxSettings.OutputChanged -= _fxSettings_OutputChanged;
             CleanupSoruce();
             if (_fxSettings != null)
             {
@@ -994,31 +1007,33 @@ namespace LanroNo.utils
         /// </summary>
         public int GetBandCenterFrequency(Int32 band)
         {
-            // This read takes no lock, unlike the other handle accesses.
-            if (_graphicEqualizer != null)
+            lock (_fxLock)
             {
-                return _graphicEqualizer.GetBandCenterFrequency(band);
-            }
-            else
-            {
-                Int32 result = -1;
-                if (IsEqualizerSupported())
+                if (_graphicEqualizer != null)
                 {
-                    // With no handle for the active output, reads the value from a short-lived Ihf
-                    // equalizer instead.
-                    IAudioEffectSuite suite = _fxSettings.GetSuite(AudioFxSettings.AudioOutput.Ihf);
-                    if (suite != null)
-                    {
-                        IGraphicEqualizer equalizer = suite.GetGraphicEqualizer();
-                        if (equalizer != null)
-                        {
-                            result = equalizer.GetBandCenterFrequency(band);
-                            equalizer.Dispose();
-                        }
-                        suite.Dispose();
-                    }
+                    return _graphicEqualizer.GetBandCenterFrequency(band);
                 }
-                return result;
+                else
+                {
+                    Int32 result = -1;
+                    if (IsEqualizerSupported())
+                    {
+                        // With no handle for the active output, reads the value from a short-lived Ihf
+                        // equalizer instead.
+                        IAudioEffectSuite suite = _fxSettings.GetSuite(AudioFxSettings.AudioOutput.Ihf);
+                        if (suite != null)
+                        {
+                            IGraphicEqualizer equalizer = suite.GetGraphicEqualizer();
+                            if (equalizer != null)
+                            {
+                                result = equalizer.GetBandCenterFrequency(band);
+                                equalizer.Dispose();
+                            }
+                            suite.Dispose();
+                        }
+                    }
+                    return result;
+                }
             }
         }
 
