@@ -65,12 +65,12 @@ namespace LanroNo.Controls
 
         /// <summary>
         /// Reads the stored settings item for the given output, keyed by that output's device
-        /// string.
+        /// string; an output with no saved settings reads as a fresh item.
         /// </summary>
         private EQItem GetKeyStorage(AudioFxSettings.AudioOutput output)
         {
             string key = LocalSettings.GetDeviceInString((int)output);
-            EQItem item = LocalSettings.GetValue(key);
+            EQItem item = LocalSettings.GetValue(key) ?? new EQItem();
             return item;
         }
         /// <summary>
@@ -82,7 +82,7 @@ namespace LanroNo.Controls
             // applies it to the device. Otherwise it shows the last connected device's mode
             // without applying it. Nothing happens when the virtualizer is unsupported.
             AudioFxSettings.AudioOutput outout = Settings.ActiveAudioOutput;
-            EQItem item = GetKeyStorage(outout) ?? new EQItem();
+            EQItem item = GetKeyStorage(outout);
             EQItem lastItem = LocalSettings.GetLastConnectedDevice() ?? new EQItem();
             // check if Virtualizer is supported
             AudioFxSettings.HeadphoneVirtualizerMode ed;
@@ -156,7 +156,7 @@ namespace LanroNo.Controls
                     return;
                 }
 
-                EQItem item = GetKeyStorage(output) ?? new EQItem();
+                EQItem item = GetKeyStorage(output);
                 AudioSettingsDebugger.Log("selected index: " + VSOptions.SelectedIndex.ToString());
                 AudioSettingsDebugger.Log("selected index: " + (string)VSOptions.SelectedItem);
 
