@@ -86,7 +86,7 @@ namespace LanroNo.Interface
             {
                 if (this.output == AudioOutput.HeadsetSPDIF || this.output == AudioOutput.Headphone)
                 {
-                    return DolbyHeadPhoneStud.Instance;
+                    return DolbyHeadphoneStub.Instance;
                 }
             }
             return null;
@@ -94,7 +94,7 @@ namespace LanroNo.Interface
 
         public IGraphicEqualizer GetGraphicEqualizer()
         {
-            return GraphicEqualizerStud.Instance;
+            return GraphicEqualizerStub.Instance;
         }
 
         /// <summary>

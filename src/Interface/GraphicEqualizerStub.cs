@@ -6,17 +6,17 @@ namespace LanroNo.Interface
     /// Single shared instance that tracks only on/off. It reports seven bands, but every frequency
     /// and level reads as 0 and the setters ignore their input.
     /// </summary>
-    public class GraphicEqualizerStud : IGraphicEqualizer, IDisposable
+    public class GraphicEqualizerStub : IGraphicEqualizer, IDisposable
     {
         private bool isEnabled = false;
-        private static GraphicEqualizerStud instance;
-        public static GraphicEqualizerStud Instance 
+        private static GraphicEqualizerStub instance;
+        public static GraphicEqualizerStub Instance 
         { 
             get
             {
                 if (instance==null)
                 {
-                    instance = new GraphicEqualizerStud();
+                    instance = new GraphicEqualizerStub();
                 }
 
                 return instance;
@@ -24,7 +24,7 @@ namespace LanroNo.Interface
         }
 
 
-        private GraphicEqualizerStud() { }
+        private GraphicEqualizerStub() { }
         public void Dispose()
         {
             instance = null;

@@ -6,29 +6,29 @@ namespace LanroNo.Interface
     /// Single shared instance that tracks only on/off. After Dispose, the next Instance access
     /// creates a new object that starts disabled.
     /// </summary>
-    public class DolbyHeadPhoneStud : IDolbyHeadphone, IDisposable
+    public class DolbyHeadphoneStub : IDolbyHeadphone, IDisposable
     {
-        private static DolbyHeadPhoneStud instance;
+        private static DolbyHeadphoneStub instance;
         /// <summary>
         /// Because this is internal, other types in this assembly can read or change the state
         /// without calling SetEnabled.
         /// </summary>
         internal bool isEnabled = false;
 
-        public static DolbyHeadPhoneStud Instance
+        public static DolbyHeadphoneStub Instance
         {
             get
             {
                 if (instance == null)
                 {
-                    instance = new DolbyHeadPhoneStud();
+                    instance = new DolbyHeadphoneStub();
                 }
 
                 return instance;
             }
         }
 
-        private DolbyHeadPhoneStud() { }
+        private DolbyHeadphoneStub() { }
 
         public void Dispose()
         {
