@@ -39,7 +39,7 @@ namespace LanroNo.Interface
             audioSettings.OutputChanged += RelayOutputChanged;
         }
 
-        private EventHandler<object> ad;
+        private EventHandler<object> outputChanged;
 
         /// <summary>
         /// Intercepts the <see cref="AudioEffectSettings.OutputChanged"/> event.
@@ -48,11 +48,11 @@ namespace LanroNo.Interface
         {
             add
             { 
-                ad += value; 
+                outputChanged += value; 
             }
             remove 
             {
-                ad -= value; 
+                outputChanged -= value; 
             }
         }
  
@@ -62,8 +62,8 @@ namespace LanroNo.Interface
         private void RelayOutputChanged<TEventArgs>(object sender, TEventArgs e)
         {
             // Relay the real event to the fake (repackaged) event
-            if (ad != null)
-                ad(sender, e);
+            if (outputChanged != null)
+                outputChanged(sender, e);
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace LanroNo.Interface
             else if (p == PlatformType.Apollo)
                 feature = AudioHeadPhoneFeature.DolbyHeadPhone;
         }
-        private EventHandler<object> af;
+        private EventHandler<object> outputChanged;
         /// <summary>
         /// Lock-free add and remove. If another thread swaps the delegate between the read and
         /// CompareExchange, the loop rebuilds from the newer value and retries, so no subscription
@@ -74,27 +74,27 @@ namespace LanroNo.Interface
         {
             add
             {
-                EventHandler<object> ao;
-                EventHandler<object> ds = af;
+                EventHandler<object> expected;
+                EventHandler<object> current = outputChanged;
                 do
                 {
-                    ao = ds;
-                    EventHandler<object> ys = (EventHandler<object>)Delegate.Combine(ao, value);
-                    ds = (EventHandler<object>)System.Threading.Interlocked.CompareExchange(ref af, ys, ao);
+                    expected = current;
+                    EventHandler<object> combined = (EventHandler<object>)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref outputChanged, combined, expected);
                 }
-                while (ao != ds);
+                while (expected != current);
             }
             remove
             {
-                EventHandler<object> ao;
-                EventHandler<object> ds = af;
+                EventHandler<object> expected;
+                EventHandler<object> current = outputChanged;
                 do
                 {
-                    ao = ds;
-                    EventHandler<object> ys = (EventHandler<object>)Delegate.Remove(ao, value);
-                    ds = (EventHandler<object>)System.Threading.Interlocked.CompareExchange(ref af, ys, ao);
+                    expected = current;
+                    EventHandler<object> remaining = (EventHandler<object>)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref outputChanged, remaining, expected);
                 }
-                while (ao != ds);
+                while (expected != current);
             }
         }
         /// <summary>
@@ -102,9 +102,9 @@ namespace LanroNo.Interface
         /// </summary>
         void RelayOutputChanged<TEventArgs>(object sender, TEventArgs e)
         {
-            if (this.af != null)
+            if (this.outputChanged != null)
             {
-                this.af(sender, e);
+                this.outputChanged(sender, e);
             }
         }
 

@@ -10,7 +10,7 @@ namespace LanroNo.Interface
     /// </summary>
     public class MovieDialogEnhancerStub : IMovieDialogEnhancer, IDisposable
     {
-        private bool isEanbled;
+        private bool isEnabled;
         private static MovieDialogEnhancerStub instance;
 
         static MovieDialogEnhancerStub()
@@ -36,18 +36,18 @@ namespace LanroNo.Interface
         /// </summary>
         public void Dispose()
         {
-            isEanbled = false;
+            isEnabled = false;
             instance = null;
         }
 
         public bool IsEnabled()
         {
-            return isEanbled;
+            return isEnabled;
         }
 
         public void SetEnabled(bool enabled)
         {
-            isEanbled = enabled;
+            isEnabled = enabled;
 
         }
     }
