@@ -18,7 +18,7 @@ namespace LanroNo.utils
         private const String _registryPathDolbyHeadphone = "Software\\OEM\\Nokia\\DolbyHeadphone\\";
         private const String _registryPathAudioLeveling = "Software\\OEM\\Nokia\\VolumeNormalizer\\";
         #endregion
-        #region Egualizer definitions
+        #region Equalizer definitions
         /// <summary>
         /// Grid geometry: 7 band columns and 48 level rows. 48 rows at 50 mB each span the full
         /// 2400 mB between -1200 and +1200.
@@ -108,9 +108,9 @@ namespace LanroNo.utils
 
             // Passing false selects the stub settings implementation instead of the proxy.
             isReal = realDriver;
-            _fxSettings = CreateRealInstanc(isReal);
+            _fxSettings = CreateRealInstance(isReal);
 
-            UpdateSupprotedDeviceList();
+            UpdateSupportedDeviceList();
 
             UpdateSuiteType();
 
@@ -128,7 +128,7 @@ namespace LanroNo.utils
 
         internal bool isReal = true;
 
-        internal IAudioEffectSettings CreateRealInstanc(bool testReal)
+        internal IAudioEffectSettings CreateRealInstance(bool testReal)
         {
             if (testReal)
             {
@@ -183,7 +183,7 @@ namespace LanroNo.utils
         /// enum values run 0..n-1 with no gaps, and a value is recorded when its suite is non-null;
         /// the probe suite is disposed at once.
         /// </summary>
-        internal void UpdateSupprotedDeviceList()
+        internal void UpdateSupportedDeviceList()
         {
             supportedDevices = new List<int>();
 
@@ -200,7 +200,7 @@ namespace LanroNo.utils
             AudioSettingsDebugger.Log("There are " + supportedDevices.Count.ToString() + " devices.");
         }
 
-        #region Hpone FX
+        #region Headphone FX
         /// <summary>
         /// The feature depends on both flags and the suite type. With a virtualizer, Athena gives
         /// the full mode choice, Zeus gives on/off, and any other suite type stays unknow. Dolby
@@ -501,10 +501,8 @@ namespace LanroNo.utils
 
         public Int32 EqualizerVersionMajor()
         {
-            Int32 result = 0;
             // Reads from the native component's registry, not from the effect API.
-            result = _native.GetRegistryValue(_registryPathEqualizer + "Version", "Major");
-            return result;
+            return _native.GetRegistryValue(_registryPathEqualizer + "Version", "Major");
         }
 
         /// <summary>
@@ -542,9 +540,7 @@ namespace LanroNo.utils
 
         public Int32 EqualizerVersionMinor()
         {
-            Int32 result = 0;
-            result = _native.GetRegistryValue(_registryPathEqualizer + "Version", "Minor");
-            return result;
+            return _native.GetRegistryValue(_registryPathEqualizer + "Version", "Minor");
         }
 
         public void EqualizerVersionMinor(Int32 value)
@@ -786,7 +782,7 @@ namespace LanroNo.utils
         {
             lock (_fxLock)
             {
-                CleanupSoruce();
+                CleanupSource();
 
                 _suite = _fxSettings.GetSuite(output);
                 if (_suite != null)
@@ -845,7 +841,7 @@ namespace LanroNo.utils
         /// Disposes the effects before the suite that produced them, and nulls each one so a
         /// repeated call does nothing.
         /// </summary>
-        private void CleanupSoruce()
+        private void CleanupSource()
         {
             if (_graphicEqualizer != null)
             {
@@ -886,7 +882,7 @@ namespace LanroNo.utils
         {
             if (_fxSettings != null)
                 _fxSettings.OutputChanged -= _fxSettings_OutputChanged;
-            CleanupSoruce();
+            CleanupSource();
             if (_fxSettings != null)
             {
                 _fxSettings.Dispose();
@@ -925,11 +921,11 @@ namespace LanroNo.utils
         /// </summary>
         public Band ConvertGridItemToBand(GridItem gridItem)
         {
-            Int32 frquency = gridItem.Column < 0 ? 0 : gridItem.Column > _columnCount ? _columnCount : gridItem.Column;
+            Int32 frequency = gridItem.Column < 0 ? 0 : gridItem.Column > _columnCount ? _columnCount : gridItem.Column;
             Int32 inputRow = gridItem.Row < 0 ? 0 : gridItem.Row > _rowCount ? _rowCount : gridItem.Row;
             Int32 level = _maxLevelValue - inputRow * _millibelStep;
 
-            return new Band(frquency, level);
+            return new Band(frequency, level);
         }
         #endregion
 
