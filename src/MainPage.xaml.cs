@@ -73,8 +73,7 @@ namespace LanroNo
             }
             else
             {
-                EQItem tempItem = new EQItem();
-                tempItem = LocalSettings.GetValue(LocalSettings.GetDeviceInString((int)output)) ?? tempItem;
+                EQItem tempItem = LocalSettings.GetValue(LocalSettings.GetDeviceInString((int)output)) ?? new EQItem();
                 if(tempItem.customizedBands != null )
                 {
                     toBeStoredItem.customizedBands = tempItem.customizedBands;
@@ -154,13 +153,12 @@ namespace LanroNo
             if (_usedPreset > _presetOptions.Count || _presetOptions == null)
                 return;
 
-            EQItem eqToBeLoaded = null;
-            eqToBeLoaded = GetStoredEQ(output);
+            EQItem eqToBeLoaded = GetStoredEQ(output);
             // couldnt get stored eq for different device
             if(eqToBeLoaded == null)
             {
                 _usedPreset = NONEPRESETINDEX;
-                InitilizeBands();
+                InitializeBands();
                 AudioSettingsDebugger.Log("Initialized EQ");
             }
             else
@@ -178,7 +176,7 @@ namespace LanroNo
                     }
                     else
                     {
-                        InitilizeBands();
+                        InitializeBands();
                     }
                     AudioSettingsDebugger.Log("loaded customized EQ");
                 }
@@ -193,7 +191,7 @@ namespace LanroNo
                 else
                 {
                     _usedPreset = NONEPRESETINDEX;
-                    InitilizeBands();
+                    InitializeBands();
                     AudioSettingsDebugger.Log("Initialized EQ");
                 }
             }
@@ -372,8 +370,7 @@ namespace LanroNo
                 {
                     return;
                 }
-                EQItem tempItem = new EQItem();
-                tempItem = GetStoredDeviceEQ(LocalSettings.GetDeviceInString((int)_output)) ?? tempItem;
+                EQItem tempItem = GetStoredDeviceEQ(LocalSettings.GetDeviceInString((int)_output)) ?? new EQItem();
 
                 // Only LastIndex changes here. Stored bands and enhancement values for the output
                 // stay as they were.
@@ -441,7 +438,7 @@ namespace LanroNo
             // Init LocalSetting before doing anything else.
             LocalSettings.InitAllKeys();
 
-            InitilizeBands();
+            InitializeBands();
 
             _freqBars = new Dictionary<int, Rectangle>();
             // -1 marks initialisation as unfinished for PresetListPicker_SelectionChanged.
@@ -734,7 +731,7 @@ namespace LanroNo
         /// <summary>
         /// Seven flat bands at level 0, matching the seven columns and labels in the XAML.
         /// </summary>
-        private void InitilizeBands()
+        private void InitializeBands()
         {
             _bands = new List<Band>();
             _bands.Add(new Band(0, 0));
@@ -773,7 +770,7 @@ namespace LanroNo
             _presetOptions.Add(new PopPreset());
 
             _presetOptions = SortPresets(_presetOptions);
-            PresetListPicker.ItemsSource = (IEnumerable<Preset>)_presetOptions;
+            PresetListPicker.ItemsSource = _presetOptions;
         }
         /// <summary>
         /// Places none and custom first, then technical presets, then genre presets sorted by
@@ -925,29 +922,29 @@ namespace LanroNo
 
                     if (!_freqBars.ContainsKey(i))
                     {
-                        Rectangle x = new Rectangle()
+                        Rectangle bar = new Rectangle()
                         {
                             Fill = App.Current.Resources["PhoneBackgroundBrush"] as SolidColorBrush,
                         };
-                        x.SetValue(Grid.ColumnProperty, i);
-                        x.SetValue(Grid.ColumnSpanProperty, 1);
-                        x.SetValue(Grid.RowProperty, 0); 
+                        bar.SetValue(Grid.ColumnProperty, i);
+                        bar.SetValue(Grid.ColumnSpanProperty, 1);
+                        bar.SetValue(Grid.RowProperty, 0); 
                         // New bars start at the full row span and, for presets, animate down to
                         // their target row.
-                        x.SetValue(Grid.RowSpanProperty, _audioSettings.RowCount);
-                        x.Visibility = Visibility.Visible;
+                        bar.SetValue(Grid.RowSpanProperty, _audioSettings.RowCount);
+                        bar.Visibility = Visibility.Visible;
 
                         if (loadedFromPresets)
-                            UpdateBand(x, _audioSettings.RowCount, rowValue);
+                            UpdateBand(bar, _audioSettings.RowCount, rowValue);
                         else if (rowValue > 0)
-                            x.SetValue(Grid.RowSpanProperty, rowValue);
+                            bar.SetValue(Grid.RowSpanProperty, rowValue);
 
-                        _freqBars.Add(i, x);
-                        FrequenceGrid.Children.Add(x);
+                        _freqBars.Add(i, bar);
+                        FrequenceGrid.Children.Add(bar);
                     }
                     else
                     {
-                        Rectangle queryResult = new Rectangle();
+                        Rectangle queryResult;
                         // A row of zero or less hides an existing bar instead of giving it an
                         // invalid span.
                         if (_freqBars.TryGetValue(i, out queryResult) && rowValue > 0)
@@ -980,12 +977,12 @@ namespace LanroNo
         {
             if (_bands != null)
             {
-                double touchPointY = (double)touchPoint.Y;
+                double touchPointY = touchPoint.Y;
                 // Touches above the canvas are clamped to the top row.
                 if (touchPointY < 0)
                     touchPointY = 0;
 
-                int row = _audioSettings.MatchingRow((double)touchPointY);
+                int row = _audioSettings.MatchingRow(touchPointY);
                 int column = _audioSettings.MatchingColumn(touchPoint.X);
                 Band item = _audioSettings.ConvertGridItemToBand(new GridItem(column, row));
 
@@ -996,8 +993,7 @@ namespace LanroNo
                     SetBandFrequency(item);
                 }
 
-                int index = column;
-                _bands[index] = item;
+                _bands[column] = item;
 
                 int equalizerEnabled = 0;
                 foreach (Band band in _bands)
@@ -1032,7 +1028,7 @@ namespace LanroNo
             SaveState();
 
             // Change eq to custom
-            PresetListPicker.SelectedIndex = 1;
+            PresetListPicker.SelectedIndex = CUSTOMPRESETINDEX;
 
             Canvas canvasSrc = sender as Canvas;
             _touchPoint = e.GetPosition(canvasSrc);
@@ -1082,7 +1078,7 @@ namespace LanroNo
             _mouseLeftButtonDown = true;
 
             // Change eq to custom
-            PresetListPicker.SelectedIndex = 1;
+            PresetListPicker.SelectedIndex = CUSTOMPRESETINDEX;
 
             Canvas canvasSrc = sender as Canvas;
             Point pt = new Point(_touchPoint.X, e.GetPosition(canvasSrc).Y);
@@ -1139,7 +1135,7 @@ namespace LanroNo
             }
             else
             {
-                _usedPresetBackup = 0;
+                _usedPresetBackup = NONEPRESETINDEX;
                 _bandsBackup = null;
             }
             AudioSettingsDebugger.Log("Bands back up values: ");
@@ -1165,7 +1161,7 @@ namespace LanroNo
             if(_bandsBackup != null)
             {
                 // custom
-                if(_usedPreset == 1)
+                if(_usedPreset == CUSTOMPRESETINDEX)
                 {
                     _bands = _bandsBackup;
                 }
@@ -1185,7 +1181,7 @@ namespace LanroNo
                 {
                     // As above, index 1 means the item carries its own customizedBands. Any other
                     // index selects an entry from _presetOptions.
-                    if (lastDevice.LastIndex == 1)
+                    if (lastDevice.LastIndex == CUSTOMPRESETINDEX)
                     {
                         _bands = lastDevice.customizedBands;
                     }
@@ -1198,8 +1194,8 @@ namespace LanroNo
                 }
                 else
                 {
-                    InitilizeBands();
-                    _usedPreset = 0;
+                    InitializeBands();
+                    _usedPreset = NONEPRESETINDEX;
                 }
             }
 
