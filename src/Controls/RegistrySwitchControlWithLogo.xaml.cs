@@ -143,8 +143,7 @@ namespace LanroNo.Controls
         private EQItem GetKeyStorage(AudioFxSettings.AudioOutput output)
         {
             string deviceType = LocalSettings.GetDeviceInString((int)output);
-            EQItem lastDevice = LocalSettings.GetValue(deviceType);
-            return lastDevice;
+            return LocalSettings.GetValue(deviceType);
         }
 
         #region Implementation of public methods
@@ -320,10 +319,10 @@ namespace LanroNo.Controls
 
                 default:
                     if (App.Registry.RegistryValueExists(AVAILABLE_REGKEY, AVAILABLE_REGNAME))
-                        isAvailable = App.Registry.GetRegistryValue(AVAILABLE_REGKEY, AVAILABLE_REGNAME) == 1 ? true : false;
+                        isAvailable = App.Registry.GetRegistryValue(AVAILABLE_REGKEY, AVAILABLE_REGNAME) == 1;
 
                     if (App.Registry.RegistryValueExists(SWITCH_REGKEY, SWITCH_REGNAME))
-                        isEnabled = App.Registry.GetRegistryValue(SWITCH_REGKEY, SWITCH_REGNAME) == 1 ? true : false;
+                        isEnabled = App.Registry.GetRegistryValue(SWITCH_REGKEY, SWITCH_REGNAME) == 1;
                     break;
             }
 
@@ -443,29 +442,29 @@ namespace LanroNo.Controls
         /// </summary>
         private bool CheckCapability(SwitchType aType)
         {
-            var bSuported = false;
+            var supported = false;
             switch (aType)
             {
                 case SwitchType.TypeDolbyVirtualization:
                     if (App.HeadPhoneFeature == AudioHeadPhoneFeature.DolbyHeadPhone)
                     {
-                        bSuported = true;
+                        supported = true;
                     }
                     break;
                 case SwitchType.TypeVolumeLeveler:
-                    bSuported = App.IsAudioLevelingSupported;
+                    supported = App.IsAudioLevelingSupported;
                     break;
                 case SwitchType.TypeMovieDialogEnhancer:
-                    bSuported = App.IsDialogEnhancerSupported;
+                    supported = App.IsDialogEnhancerSupported;
                     break;
                 case SwitchType.TypeOnOffVirtualizer:
                     if (App.HeadPhoneFeature == AudioHeadPhoneFeature.VirtualizerOnOff)
                     {
-                        bSuported = true;
+                        supported = true;
                     }
                     break;
             }
-            return bSuported;
+            return supported;
         }
 
         /// <summary>

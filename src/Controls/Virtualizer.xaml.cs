@@ -70,8 +70,7 @@ namespace LanroNo.Controls
         private EQItem GetKeyStorage(AudioFxSettings.AudioOutput output)
         {
             string key = LocalSettings.GetDeviceInString((int)output);
-            EQItem item = LocalSettings.GetValue(key) ?? new EQItem();
-            return item;
+            return LocalSettings.GetValue(key) ?? new EQItem();
         }
         /// <summary>
         /// Fill the composite control
@@ -81,26 +80,26 @@ namespace LanroNo.Controls
             // Shows the stored mode for the active output when the virtualizer is available and
             // applies it to the device. Otherwise it shows the last connected device's mode
             // without applying it. Nothing happens when the virtualizer is unsupported.
-            AudioFxSettings.AudioOutput outout = Settings.ActiveAudioOutput;
-            EQItem item = GetKeyStorage(outout);
+            AudioFxSettings.AudioOutput output = Settings.ActiveAudioOutput;
+            EQItem item = GetKeyStorage(output);
             EQItem lastItem = LocalSettings.GetLastConnectedDevice() ?? new EQItem();
             // check if Virtualizer is supported
-            AudioFxSettings.HeadphoneVirtualizerMode ed;
+            AudioFxSettings.HeadphoneVirtualizerMode mode;
             if (Settings.IsVirtualizerSupported())
             {
                 bool isAutomaticSupported = Settings.IsAutomaticModeSupported();
 
                 if (Settings.IsVirtualizerAvailable())
                 {
-                    ed = item.LastENHDolbyVirtual;
-                    Settings.SetMode(ed);
+                    mode = item.LastENHDolbyVirtual;
+                    Settings.SetMode(mode);
                 }
                 else
                 {
-                    ed = lastItem.LastENHDolbyVirtual;
+                    mode = lastItem.LastENHDolbyVirtual;
                 }
-                UpdateDescription((int)ed);
-                RenderVSOptioList(ed);
+                UpdateDescription((int)mode);
+                RenderVSOptionList(mode);
                 // When the virtualizer is unavailable the picker stays disabled, so the mode shown
                 // there cannot be changed.
                 aModel.Enabler = Settings.IsVirtualizerAvailable();
@@ -114,11 +113,11 @@ namespace LanroNo.Controls
         /// Rebuilds the picker so the current mode comes first and the rest follow in wrapped
         /// order. It also records that mode as the shared current index.
         /// </summary>
-        private void RenderVSOptioList(AudioFxSettings.HeadphoneVirtualizerMode aModel)
+        private void RenderVSOptionList(AudioFxSettings.HeadphoneVirtualizerMode mode)
         {
             VSOptionList = new ObservableCollection<string>();
             int itemCount = VSOPTIONLIST.Count();
-            int selectedIndex = (int)aModel;
+            int selectedIndex = (int)mode;
             currentIndex = selectedIndex;
             // arrange the list
             int[] resultArray = EnqueueIndex(selectedIndex, itemCount);
@@ -158,15 +157,14 @@ namespace LanroNo.Controls
 
                 EQItem item = GetKeyStorage(output);
                 AudioSettingsDebugger.Log("selected index: " + VSOptions.SelectedIndex.ToString());
-                AudioSettingsDebugger.Log("selected index: " + (string)VSOptions.SelectedItem);
+                AudioSettingsDebugger.Log("selected index: " + VSOptions.SelectedItem);
 
                 // The selected position refers to the reordered list, so the mode is found by
                 // matching its text against the original array.
                 if (!string.IsNullOrEmpty(VSOPTIONLIST[VSOptions.SelectedIndex]))
                 {
-                    string targetStr = string.Empty;
                     // Get value of selected item
-                    targetStr = (string)VSOptions.SelectedItem;
+                    string targetStr = (string)VSOptions.SelectedItem;
                     currentIndex = MapToOriginalArray(targetStr);
                     AudioSettingsDebugger.Log("Selected id: " + currentIndex.ToString());
                     int preId = (int)item.LastENHDolbyVirtual;
@@ -231,8 +229,7 @@ namespace LanroNo.Controls
         /// <returns></returns>
         private int MapToOriginalArray(string target)
         {
-            string[] strArray = VSOPTIONLIST;
-            return System.Array.FindIndex(strArray, s => s.Equals(target));
+            return System.Array.FindIndex(VSOPTIONLIST, s => s.Equals(target));
         }
     }
 }
