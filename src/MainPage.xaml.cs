@@ -1106,8 +1106,8 @@ namespace LanroNo
                 // changes within 200 ms of the last mouse up or leave, that change is treated as
                 // accidental and undone.
                 TimeSpan diff = _dolbyPivotItemSelectedTimeStamp - _mouseUpTimeStamp;
-                TimeSpan cutOffTreshold = new TimeSpan(0, 0, 0, 0, 200);
-                if (diff < cutOffTreshold)
+                TimeSpan cutOffThreshold = new TimeSpan(0, 0, 0, 0, 200);
+                if (diff < cutOffThreshold)
                 {
                     // Interrupt must be run in the dispatcher
                     // reference to 

@@ -11,7 +11,7 @@ namespace LanroNo.utils
         public static string KEYAUDIOFEATURE = "audiofeature";
         public static string KEYAUTOMATICORNOT = "automaticornot";
         internal int loopFactorPlatform;
-        internal int loopFactorFeautre;
+        internal int loopFactorFeature;
         internal bool automaticSupported;
         private enum PlatformTypeTest { apollo = 1, Blue, BlueLowEnd };
         private enum AudioHeadPhoneFeatureTest { VirtualSurround = 1, Virtualizer };
