@@ -5,8 +5,8 @@ using Xunit;
 
 namespace LanroNo.Tests
 {
-    /// <summary>One test a job, each run as the user runs it: the host's commands on a fresh start.</summary>
-    public class JobTests
+    /// <summary>One test for each use of the app, run as the user runs it: the host's commands on a fresh start.</summary>
+    public class EndToEndTests
     {
         [Fact]
         public void PickedPresetGoesToTheDeviceAndStaysWithTheOutput()
